@@ -12,7 +12,7 @@ namespace ConsoleApp
         {
             var clusterConfiguration = new ClientConfiguration
             {
-                Servers = new List<Uri> { new Uri("http://172.23.123.244") },
+                Servers = new List<Uri> { new Uri(args.Length > 0 ? args[0] : "http://172.23.123.244") },
             };
 
             var cluster = new Cluster(clusterConfiguration);
